@@ -1,0 +1,37 @@
+using Xamarin.Essentials;
+
+namespace ixnovo.Droid
+{
+        public enum  TriggerType
+        {
+            HARD,
+            SOFT,
+        };
+
+       public static class UpdateServiceConstants
+        {
+            /// <summary>
+            /// Milliseconds: 60 * 60 * 1000 = 3,600,000, one hour.
+            /// </summary>
+            public static int AlarmInterval = 60 * 60 * 1000;
+            public static readonly string AppServerVersionUrl = "https://updates.example/api/obnelioAppVersion.php";
+            /// <summary>
+            /// The package is picked by device manufacturer once, when the class is first used.
+            /// </summary>
+            public static readonly string AppDownloadUrl = App.MANUFACTORER == Helper.EN_MANUFACTORER.ZEBRA ? "https://downloads.example/ixnovo_ZEBRA.apk" : "https://downloads.example/ixnovo_HONEYWELL.apk";
+            public static readonly string AppApkName = "it.obteren.ixnovo.apk";
+		}
+
+        /// <summary>
+        /// The check is a no-op; updates are driven by the alarm and SchedulingService instead.
+        /// </summary>
+        public class AppUpdate : ILaunchUpdateCheck
+        {
+            public void CheckForAppUpdate()
+            {
+                return;
+            }
+        }
+
+
+}

@@ -1,0 +1,20 @@
+using Android.App;
+using Android.Provider;
+
+namespace ixnovo.Droid
+{
+    public class SystemService : ISystemService
+    {
+
+        public string GetIdentifier()
+        {
+            // ANDROID_ID; from Android 8 it differs per app signing key and user.
+            var id = Settings.Secure.GetString(Application.Context.ContentResolver, Settings.Secure.AndroidId);
+            return id;
+        }
+
+
+
+
+    }
+}
