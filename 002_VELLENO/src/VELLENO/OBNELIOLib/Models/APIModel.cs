@@ -22,10 +22,8 @@ namespace VELLENO.OBNELIOLib.Models
                 string strout;
 
                 // se non ho i pezzi per collo, uso 1 di default (mostro tutto a pezzi)
-                if (prd.PezziCollo == 0) prd.PezziCollo = 1;
+                if ((prd.PezziCollo ?? 0) == 0) prd.PezziCollo = 1;
 
-                // A null PezziCollo fails this test and also the zero check above. It then reaches
-                // .Value below, which throws, so the catch returns null.
                 if (prd.PezziCollo > 0)
                     colli = pezzi / prd.PezziCollo ?? 0;
                 else

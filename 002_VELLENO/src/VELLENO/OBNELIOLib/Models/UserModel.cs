@@ -1,0 +1,6 @@
+namespace VELLENO.OBNELIOLib.Models
+{
+    public class UserModel
+    {
+    }
+}
