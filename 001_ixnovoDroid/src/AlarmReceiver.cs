@@ -3,7 +3,6 @@ using System.Net.Http;
 
 using Android.App;
 using Android.Content;
-using Android.Util;
 using Android.OS;
 using Xamarin.Essentials;
 using Android.Content.PM;
@@ -59,6 +58,8 @@ namespace ixnovo.Droid
         }
     }
 
+    [BroadcastReceiver(Enabled = false)]
+    [IntentFilter(new[] { "android.intent.action.BOOT_COMPLETED" })]
     public class BootReceiver : BroadcastReceiver
     {
         AlarmReceiver alarm = new AlarmReceiver();

@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 using Ixnovo;
-using Ixnovo.Droid;
 using ixnovo.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -71,7 +70,7 @@ namespace ixnovo.Droid
 
                     // On Honeywell devices the soft keyboard never opens on focus; input arrives
                     // from the hardware keyboard or scanner.
-                    if (App.MANUFACTORER == Ixnovo.EN_MANUFACTORER.Honeywell)
+                    if (App.MANUFACTORER == Helper.EN_MANUFACTORER.HONEYWELL)
                     {
                         Control.ShowSoftInputOnFocus = false;
                     }
@@ -85,7 +84,7 @@ namespace ixnovo.Droid
         public void HideKeyboard()
         {
             // HideKeyboard does nothing on other manufacturers.
-            if (App.MANUFACTORER == Ixnovo.EN_MANUFACTORER.Honeywell)
+            if (App.MANUFACTORER == Helper.EN_MANUFACTORER.HONEYWELL)
             {
                 var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)Context.GetSystemService(Context.InputMethodService);
                 inputMethodManager.HideSoftInputFromWindow(Control.WindowToken, 0);

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Widget;
 using Android.Views;
 using Android.Content.PM;
@@ -13,7 +12,6 @@ using Android.Graphics;
 using Android.Provider;
 using ixnovo.Dependency;
 using ixnovo.Utilities.DependencyServices;
-using ixnovo.Droid.Broadcast;
 
 namespace ixnovo.Droid
 {

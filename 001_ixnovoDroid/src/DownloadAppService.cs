@@ -2,6 +2,7 @@ using Android.Content;
 using System;
 using System.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.DownloadAppService))]
 namespace ixnovo.Droid
 {
     public class DownloadAppService : Utilities.DependencyServices.IDownloadAppService

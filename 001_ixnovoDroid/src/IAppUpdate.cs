@@ -1,5 +1,6 @@
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.AppUpdate))]
 namespace ixnovo.Droid
 {
         public enum  TriggerType

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content;
 using Android.Runtime;
-using Android.Util;
 using Android.App.Job;
 
 

@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.OS;
 using Android.Content.PM;
 using Android.Media;
-using Android.Media.Session;
 using Xamarin.Forms.Platform.Android;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -38,8 +37,8 @@ namespace ixnovo.Droid
             BarcodeManager.Init(this.ApplicationContext);
             NetworkService.Init(this);
             DownloadAppService.Init(this); 
-            // The Zebra scanner service is only initialised for ZETA devices.
-            if (App.MANUFACTORER == EN_MANUFACTORER.ZETA )
+            // The Zebra scanner service is only initialised for Zebra devices.
+            if (App.MANUFACTORER == Helper.EN_MANUFACTORER.ZEBRA )
             {
                 ZebraScannerService.Init(this);
             }        
@@ -47,9 +46,12 @@ namespace ixnovo.Droid
             this.Window.AddFlags(WindowManagerFlags.Fullscreen);
             FFImageLoading.Forms.Platform.CachedImageRenderer.Init(false);
             SpeechRecognizerService.Init(this);          
+            PlaySoundService.Init(this);
             // Forms must be initialised before LoadApplication creates App.
             Xamarin.Forms.Forms.Init(this, savedInstanceState);
             LoadApplication(new App());
+            _alarm.SetAlarm(this, true);
+            CheckPermissions();
            
         }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)

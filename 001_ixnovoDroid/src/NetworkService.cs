@@ -3,11 +3,11 @@ using Android.Content;
 using Android.Net;
 using Android.Net.Wifi;
 using Android.Runtime;
-using Android.Util;
 using System;
 using System.Net;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.NetworkService))]
 namespace ixnovo.Droid
 {
     public class NetworkService : INetworkService

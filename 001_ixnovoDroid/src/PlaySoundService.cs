@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Media;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.PlaySoundService))]
 namespace ixnovo.Droid
 {
     public class PlaySoundService : IPlaySoundService

@@ -11,6 +11,18 @@ namespace ixnovo.Droid {
             }
         }
         
+        public class Raw {
+            
+            private Raw() {
+            }
+            
+            public const int error = 2131755008;
+            
+            public const int success = 2131755009;
+            
+            public const int success_low = 2131755010;
+        }
+        
         public class Xml {
             
             static Xml() {

@@ -7,9 +7,11 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Xamarin.Essentials;
+using VELLENO.OBNELIOLib.Models;
 
 namespace ixnovo.Droid
 {
+    [Service]
     public class SchedulingService : IntentService
     {
 

@@ -13,6 +13,7 @@ namespace ixnovo.Droid
 	/// Asks the user to confirm, then downloads the package through DownloadManager and waits for
 	/// the completion broadcast.
 	/// </summary>
+	[Activity]
 	public class ShowNote : Activity
 	{
 		BroadcastReceiver receiver;

@@ -15,6 +15,7 @@ using Xamarin.Forms.Platform.Android;
 using static Android.Speech.SpeechRecognizer;
 using Application = Android.App.Application;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.SpeechRecognizerService))]
 namespace ixnovo.Droid
 {
 

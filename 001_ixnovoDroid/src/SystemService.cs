@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Provider;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ixnovo.Droid.SystemService))]
 namespace ixnovo.Droid
 {
     public class SystemService : ISystemService

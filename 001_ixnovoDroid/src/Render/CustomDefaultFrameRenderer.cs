@@ -2,10 +2,10 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using ixnovo.Droid;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Frame), typeof(ixnovo.Droid.Render.CustomDefaultFrameRenderer))]
 namespace ixnovo.Droid.Render
 {
     public class CustomDefaultFrameRenderer : Xamarin.Forms.Platform.Android.AppCompat.FrameRenderer

@@ -4,7 +4,9 @@ using Android.Graphics.Drawables;
 using ixnovo.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Rect = Android.Graphics.Rect;
 
+[assembly: ExportRenderer(typeof(ixnovo.Utilities.CustomFrame), typeof(ixnovo.Droid.Render.CustomFrameRenderer))]
 namespace ixnovo.Droid.Render
 {
     public class CustomFrameRenderer : Xamarin.Forms.Platform.Android.AppCompat.FrameRenderer
