@@ -25,9 +25,8 @@ namespace ixnovo.Droid
 			Toast.MakeText(ApplicationContext, "Download app...Attendere", ToastLength.Long).Show();
 
 			dm = (DownloadManager)GetSystemService(DownloadService);
-			// Builds a relative path from the directory name alone, not the absolute public
-			// Downloads directory used when the download is saved.
-			Java.IO.File file = new Java.IO.File(Android.OS.Environment.DirectoryDownloads + "/" + UpdateServiceConstants.AppApkName);
+			// The public Downloads directory, where the download is saved.
+			Java.IO.File file = new Java.IO.File(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads) + "/" + UpdateServiceConstants.AppApkName);
 
 			if (file.Exists())
 			{
@@ -245,7 +244,7 @@ namespace ixnovo.Droid
 
 								Toast.MakeText(ApplicationContext, "Installo Applicazione...Attendere", ToastLength.Long).Show();
 
-								Java.IO.File file = new Java.IO.File(Android.OS.Environment.DirectoryDownloads + UpdateServiceConstants.AppApkName);
+								Java.IO.File file = new Java.IO.File(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads) + "/" + UpdateServiceConstants.AppApkName);
 
 								if (file.Exists() && !IsSignedLikeInstalledApp(context, file.AbsolutePath))
 								{
@@ -255,7 +254,7 @@ namespace ixnovo.Droid
 								{
 									try
 									{
-										string command = "pm install -r " + Android.OS.Environment.DirectoryDownloads + "/" + UpdateServiceConstants.AppApkName;
+										string command = "pm install -r " + file.AbsolutePath;
 
 										// Runs a silent reinstall through su, keeping app data
 										// because of -r; WaitFor blocks the receiver until it
