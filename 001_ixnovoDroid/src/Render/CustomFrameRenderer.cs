@@ -99,6 +99,9 @@ namespace ixnovo.Droid.Render
                 var TopLeftRadius = myTheme.TopLeftRadiusOn ? radius : 0;
                 var TopRigthRadius = myTheme.TopRigthRadiusOn ? radius : 0;
 
+                var path = new Path();
+                path.AddRoundRect(rect2, new float[] { TopLeftRadius, TopLeftRadius, TopRigthRadius, TopRigthRadius, BottomRightRadius, BottomRightRadius, BottomLeftRadius, BottomLeftRadius }, Path.Direction.Cw);
+                canvas.DrawPath(path, paint1);
             }
             else
             {
