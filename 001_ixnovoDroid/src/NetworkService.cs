@@ -28,9 +28,8 @@ namespace ixnovo.Droid
             {
                 var manager = (Android.Net.Wifi.WifiManager)((Context)Context).GetSystemService(Android.Content.Context.WifiService);
                 var ip = manager.ConnectionInfo.IpAddress;
-                // Returns the local host address from InetAddress, not a value built from the
-                // Wi-Fi info.
-                return Java.Net.InetAddress.LocalHost.ToString();
+                // The address holds its first byte lowest; returned in dotted form.
+                return $"{ip & 0xff}.{(ip >> 8) & 0xff}.{(ip >> 16) & 0xff}.{(ip >> 24) & 0xff}";
             }
             catch (Exception e)
             {

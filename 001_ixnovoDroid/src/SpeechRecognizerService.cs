@@ -50,8 +50,8 @@ namespace ixnovo.Droid
         {
             if (mSpeechRecognizer == null)
             {
-                // Created only once; after StopRecognizer destroys it, the field stays non-null
-                // and is never recreated.
+                // Created here the first time; after StopRecognizer has destroyed it,
+                // StartRecognizer creates a new one.
                 mSpeechRecognizer = CreateSpeechRecognizer(curContext);
             }
         }
@@ -78,6 +78,7 @@ namespace ixnovo.Droid
                 // try.
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
+                    mSpeechRecognizer ??= CreateSpeechRecognizer(curContext);
                     mSpeechRecognizer.SetRecognitionListener(this);
                     mSpeechRecognizerIntent = new Intent(Intent.ActionRecognizeSpeech);
                     // Silence of 1.5 seconds ends the utterance, and at least 1.5 seconds of input
@@ -108,6 +109,7 @@ namespace ixnovo.Droid
         {
             mSpeechRecognizer?.StopListening();
             mSpeechRecognizer?.Destroy();
+            mSpeechRecognizer = null;
         }
 
         void RequestPermissionsManually()

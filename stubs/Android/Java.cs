@@ -70,13 +70,6 @@ namespace Java.Net
 
         public Stream OpenStream() => new System.Net.Http.HttpClient().GetStreamAsync(spec).GetAwaiter().GetResult();
     }
-
-    public class InetAddress
-    {
-        public static InetAddress LocalHost => new InetAddress();
-
-        public override string ToString() => "localhost/127.0.0.1";
-    }
 }
 
 namespace Java.Lang

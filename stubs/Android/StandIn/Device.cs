@@ -55,6 +55,8 @@ namespace StandIn
                 .Where(a => a.GetReferencedAssemblies().Any(n => n.Name == "Mono.Android")).SelectMany(a => a.GetTypes()).ToList();
             EnabledComponents.Clear();
             Granted.Clear();
+            // Normal permissions are granted when the app is installed.
+            Granted.UnionWith(new[] { "android.permission.INTERNET", "android.permission.RECEIVE_BOOT_COMPLETED", "android.permission.ACCESS_WIFI_STATE" }.Where(Declares));
             Reboot();
         }
 
@@ -89,7 +91,7 @@ namespace StandIn
         public static string Resource(string type, string name)
         {
             var dir = Path.Combine(AppContext.BaseDirectory, "Resources", type);
-            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
+            var file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name) : null;
             return file ?? throw new Android.Content.Res.Resources.NotFoundException($"resource @{type}/{name} is not packaged");
         }
 
