@@ -41,11 +41,7 @@ namespace Android.Content
 
         public void StartActivity(Intent intent) => Device.StartActivity(intent);
 
-        public ComponentName StartService(Intent intent)
-        {
-            Device.StartService(intent);
-            return new ComponentName(this, intent.ComponentType.FullName);
-        }
+        public void StartService(Intent intent) => Device.StartService(intent);
 
         public void SendBroadcast(Intent intent) => Device.SendBroadcast(intent);
 
@@ -204,8 +200,6 @@ namespace Android.Content.PM
 
         public Signature(byte[] data) { this.data = data; }
 
-        public byte[] ToByteArray() => data;
-
         public override bool Equals(object obj) => obj is Signature s && s.data.SequenceEqual(data);
 
         public override int GetHashCode() => data.Length;
@@ -221,14 +215,16 @@ namespace Android.Content.PM
             {
                 using (var zip = ZipFile.OpenRead(Device.HostPath(archiveFilePath)))
                 {
+                    var entry = zip.GetEntry("AndroidManifest.xml");
+                    if (entry == null) return null;
                     XElement manifest;
-                    using (var s = zip.GetEntry("AndroidManifest.xml").Open()) manifest = XElement.Load(s);
+                    using (var s = entry.Open()) manifest = XElement.Load(s);
                     var signatures = new List<Signature>();
-                    foreach (var entry in zip.Entries.Where(e => e.FullName.StartsWith("META-INF/")
+                    foreach (var block in zip.Entries.Where(e => e.FullName.StartsWith("META-INF/")
                         && new[] { ".RSA", ".DSA", ".EC" }.Contains(Path.GetExtension(e.FullName).ToUpperInvariant())))
                     {
                         var cms = new SignedCms();
-                        using (var s = entry.Open())
+                        using (var s = block.Open())
                         using (var m = new MemoryStream()) { s.CopyTo(m); cms.Decode(m.ToArray()); }
                         signatures.AddRange(cms.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate2>().Select(c => new Signature(c.RawData)));
                     }
@@ -240,7 +236,7 @@ namespace Android.Content.PM
                     };
                 }
             }
-            catch (Exception e) when (e is IOException || e is InvalidDataException || e is NullReferenceException || e is System.Xml.XmlException || e is System.Security.Cryptography.CryptographicException)
+            catch (Exception e) when (e is IOException || e is InvalidDataException || e is System.Xml.XmlException || e is System.Security.Cryptography.CryptographicException)
             {
                 return null;
             }

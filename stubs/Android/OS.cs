@@ -29,7 +29,6 @@ namespace Android.OS
         public void PutBundle(string key, Bundle value) => Put(key, value);
         public Bundle GetBundle(string key) => Get(key) as Bundle;
         public void PutParcelableArray(string key, IParcelable[] value) => Put(key, value);
-        public IParcelable[] GetParcelableArray(string key) => Get(key) as IParcelable[];
         public void PutStringArrayList(string key, IList<string> value) => Put(key, value);
         public IList<string> GetStringArrayList(string key) => Get(key) as IList<string>;
         public void PutFloatArray(string key, float[] value) => Put(key, value);

@@ -26,8 +26,6 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         /// <summary>Gives Xamarin.Forms its platform services and system resources, and registers the
         /// renderers and dependencies that the platform's assemblies declare.</summary>
         public static void Init(Context activity, Bundle bundle)
@@ -35,7 +33,6 @@ namespace Xamarin.Forms
             Device.PlatformServices = new AndroidPlatformServices();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
-            IsInitialized = true;
         }
 
         class SystemResourcesProvider : ISystemResourcesProvider
@@ -71,11 +68,8 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class FormsApplicationActivity : Activity
     {
-        public Application Application { get; private set; }
-
         protected void LoadApplication(Application application)
         {
-            Application = application;
             StandIn.Device.Print($"app loaded: {application.GetType().Name}");
         }
     }
