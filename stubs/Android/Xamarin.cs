@@ -47,19 +47,18 @@ namespace Xamarin.Forms
             public OSAppTheme RequestedTheme => OSAppTheme.Light;
             public void BeginInvokeOnMainThread(Action action) => StandIn.Device.Post(action);
             public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-            public string GetHash(string input) => GetMD5Hash(input);
-            public string GetMD5Hash(string input) =>
-                string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
-            public void StartTimer(TimeSpan interval, Func<bool> callback) =>
-                StandIn.Device.Post(() => { if (callback()) StartTimer(interval, callback); });
-            public void OpenUriAction(Uri uri) => StandIn.Device.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri.ToString())));
-            public void QuitApplication() => StandIn.Device.Top?.Finish();
-            public Ticker CreateTicker() => throw new NotSupportedException("no animations on the stand-in");
+            // Nothing in the app calls the rest: a timer, an animation, a URI, sizes, storage.
+            public string GetHash(string input) => throw new NotSupportedException();
+            public string GetMD5Hash(string input) => throw new NotSupportedException();
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+            public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+            public void QuitApplication() => throw new NotSupportedException();
+            public Ticker CreateTicker() => throw new NotSupportedException();
             public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => throw new NotSupportedException();
-            public Color GetNamedColor(string name) => Color.Default;
-            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new System.Net.Http.HttpClient().GetStreamAsync(uri);
+            public Color GetNamedColor(string name) => throw new NotSupportedException();
+            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
             public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
-            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
         }
     }
 }
