@@ -22,6 +22,10 @@ namespace Tests
             Assert.Equal("9", (string)json["idUser"]);
             Assert.Equal(7, (int)json["IDUser"]);
             Assert.Equal(64, (int)json["ACTION_REQ_CODE"]);
+
+            json = JObject.Parse(JsonConvert.SerializeObject(new NewDocModelRequest("12", 20261213, EN_TYPES_DOC_ALL.IN_CHECKIN, 5, new List<QtaLottoModel>())));
+            Assert.Equal("12", (string)json["numDocumento"]);
+            Assert.Equal((int)EN_MSGTYPE.NEWDOCLOT, (int)json["ACTION_REQ_CODE"]);
         }
 
         [Fact]

@@ -247,8 +247,7 @@ namespace VELLENO.OBNELIOLib.Models
 
 
         /// <summary>
-        /// The parameterless form uses NEWDOCLOT. The full constructor below sets a different code,
-        /// so the constructor chosen decides how the receiver handles the message.
+        /// Both forms send NEWDOCLOT: a new document with its lots.
         /// </summary>
         public NewDocModelRequest()
         {
@@ -257,7 +256,7 @@ namespace VELLENO.OBNELIOLib.Models
 
         public NewDocModelRequest(string nDoc, int? dataDoc, EN_TYPES_DOC_ALL tipoDoc, int? idCLiFor, List<QtaLottoModel> lotti)
         {
-            ACTION_REQ_CODE = EN_MSGTYPE.DOCINFO;
+            ACTION_REQ_CODE = EN_MSGTYPE.NEWDOCLOT;
             NDoc = nDoc;
             DataDoc = dataDoc;
             TipoDoc = tipoDoc;
