@@ -33,7 +33,11 @@ namespace Tests
             TestDevice.Start();
             var sounds = DependencyService.Get<IPlaySoundService>();
             sounds.PlaySuccess();
+            sounds.PlayLowSuccess();
+            sounds.PlayError();
             sounds.PlayAlarm();
+            Device.RunPending();
+            Assert.Equal(0, Android.Media.MediaPlayer.Unreleased);
             var error = Path.Combine(System.AppContext.BaseDirectory, "Resources", "raw", "error.wav");
             File.Move(error, error + ".off");
             try

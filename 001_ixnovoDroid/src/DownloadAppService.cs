@@ -48,8 +48,8 @@ namespace ixnovo.Droid
         {
             try
             {
-                var inputStream = new Java.IO.BufferedInputStream(new Java.Net.URL(url).OpenStream());
-                var fileOutputStream = new Java.IO.FileOutputStream(outputFile);
+                using var inputStream = new Java.IO.BufferedInputStream(new Java.Net.URL(url).OpenStream());
+                using var fileOutputStream = new Java.IO.FileOutputStream(outputFile);
                 byte[] buffer = new byte[1024];
                 int bufferLength = 0;
                 // Read returns -1 only at end of stream, so the file is copied in chunks of up to
@@ -63,7 +63,9 @@ namespace ixnovo.Droid
             }
             catch (Java.IO.IOException)
             {
-
+                // A partial file is not left behind, and the caller learns of the failure.
+                outputFile.Delete();
+                throw;
             }
         }
 

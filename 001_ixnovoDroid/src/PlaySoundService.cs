@@ -26,6 +26,7 @@ namespace ixnovo.Droid
                 // throws, and the catch reports it.
                 MediaPlayer media = MediaPlayer.Create(Application.Context, Resource.Raw.success);
                 media.Start();
+                media.Completion += (sender, e) => media.Release();
             }
             catch (System.Exception e)
             {
@@ -39,6 +40,7 @@ namespace ixnovo.Droid
             {
                 MediaPlayer media = MediaPlayer.Create(Application.Context, Resource.Raw.success_low);
                 media.Start();
+                media.Completion += (sender, e) => media.Release();
             }
             catch (System.Exception e)
             {
@@ -52,6 +54,7 @@ namespace ixnovo.Droid
             {
                 MediaPlayer media = MediaPlayer.Create(Application.Context, Resource.Raw.error);
                 media.Start();
+                media.Completion += (sender, e) => media.Release();
             }
             catch (System.Exception e)
             {

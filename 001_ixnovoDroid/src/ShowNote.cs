@@ -106,6 +106,14 @@ namespace ixnovo.Droid
 			return base.OnKeyDown(keyCode, e);
 		}
 
+		protected override void OnDestroy()
+		{
+			// The completion is heard only while the activity is alive; its receiver goes with it.
+			if (receiver != null)
+				UnregisterReceiver(receiver);
+			base.OnDestroy();
+		}
+
 	}
 
 	/// <summary>
@@ -265,7 +273,7 @@ namespace ixnovo.Droid
 									}
 									catch (Exception)
 									{
-
+										Toast.MakeText(ApplicationContext, "Errore durante l'aggiornamento...Riprova più tardi.", ToastLength.Long).Show();
 									}
 								}
 							}

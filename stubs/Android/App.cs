@@ -53,6 +53,10 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
 
+        internal void CallOnDestroy() => OnDestroy();
+
+        protected virtual void OnDestroy() { }
+
         public void Finish() => Device.Finish(this);
 
         /// <summary>The system asks the user; a permission the manifest declares is granted.</summary>

@@ -51,6 +51,12 @@ namespace Android.Content
             return null;
         }
 
+        public void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            if (Device.Receivers.RemoveAll(r => r.Receiver == receiver) == 0)
+                throw new ArgumentException($"Receiver not registered: {receiver}");
+        }
+
         public Permission CheckSelfPermission(string permission) =>
             Device.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
     }

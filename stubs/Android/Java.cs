@@ -34,7 +34,7 @@ namespace Java.IO
         public override string ToString() => Path;
     }
 
-    public class BufferedInputStream
+    public class BufferedInputStream : IDisposable
     {
         readonly Stream stream;
 
@@ -46,9 +46,11 @@ namespace Java.IO
             int n = stream.Read(buffer, offset, length);
             return n == 0 ? -1 : n;
         }
+
+        public void Dispose() => stream.Dispose();
     }
 
-    public class FileOutputStream
+    public class FileOutputStream : IDisposable
     {
         readonly FileStream stream;
 
@@ -57,6 +59,8 @@ namespace Java.IO
         public void Write(byte[] buffer, int offset, int length) => stream.Write(buffer, offset, length);
 
         public void Close() => stream.Dispose();
+
+        public void Dispose() => stream.Dispose();
     }
 }
 

@@ -156,7 +156,10 @@ namespace Android.Media
                 .SelectMany(t => t.GetFields()).FirstOrDefault(f => f.IsLiteral && (int)f.GetValue(null) == resid);
             try
             {
-                return field == null ? null : new MediaPlayer { name = System.IO.Path.GetFileName(Device.Resource("raw", field.Name)) };
+                if (field == null) return null;
+                var player = new MediaPlayer { name = System.IO.Path.GetFileName(Device.Resource("raw", field.Name)) };
+                Unreleased++;
+                return player;
             }
             catch (Android.Content.Res.Resources.NotFoundException)
             {
@@ -164,7 +167,25 @@ namespace Android.Media
             }
         }
 
-        public void Start() => Device.Print($"sound: {name}");
+        bool released;
+
+        /// <summary>Players created and not yet released: each holds a native player of the device.</summary>
+        public static int Unreleased { get; internal set; }
+
+        public event EventHandler Completion;
+
+        /// <summary>Plays the sound; it completes after the current event has returned.</summary>
+        public void Start()
+        {
+            Device.Print($"sound: {name}");
+            Device.Post(() => Completion?.Invoke(this, EventArgs.Empty));
+        }
+
+        public void Release()
+        {
+            if (!released) Unreleased--;
+            released = true;
+        }
     }
 
     public enum RingtoneType { Notification = 2, Alarm = 4 }

@@ -67,6 +67,7 @@ namespace StandIn
             Receivers.Clear();
             pending.Clear();
             AlarmManager.Alarms.Clear();
+            Android.Media.MediaPlayer.Unreleased = 0;
             Application = new Application();
         }
 
@@ -148,7 +149,9 @@ namespace StandIn
 
         public static void Finish(Activity activity)
         {
-            if (Activities.Remove(activity)) Print($"activity finished: {activity.GetType().Name}");
+            if (!Activities.Remove(activity)) return;
+            Print($"activity finished: {activity.GetType().Name}");
+            activity.CallOnDestroy();
         }
 
         public static void StartService(Intent intent)
