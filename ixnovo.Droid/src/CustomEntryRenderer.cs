@@ -87,7 +87,7 @@ namespace ixnovo.Droid
             if (App.MANUFACTORER == Helper.EN_MANUFACTORER.HONEYWELL)
             {
                 var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)Context.GetSystemService(Context.InputMethodService);
-                inputMethodManager.HideSoftInputFromWindow(Control.WindowToken, 0);
+                inputMethodManager.HideSoftInputFromWindow(Control.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
             }
         }
 

@@ -54,7 +54,7 @@ namespace ixnovo.Droid
                 int bufferLength = 0;
                 // Read returns -1 only at end of stream, so the file is copied in chunks of up to
                 // 1024 bytes.
-                while ((bufferLength = inputStream.Read(buffer, 0, 1024)) != -1)
+                while ((bufferLength = inputStream.Read(buffer, 0, buffer.Length)) != -1)
                 {
                     //Write buffer content to file on storage
                     fileOutputStream.Write(buffer, 0, bufferLength);
