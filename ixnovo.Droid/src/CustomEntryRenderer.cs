@@ -32,15 +32,14 @@ namespace ixnovo.Droid
                     gd.SetColor(Color.Transparent);
                     Control.SetBackground(gd);
 
-                    if (e.NewElement is CustomEntry tt && tt != null && tt.SelectOnFocus)
+                    if (e.NewElement is CustomEntry entry && entry.SelectOnFocus)
                     {
                         Control.SetSelectAllOnFocus(true);
                     }
 
                     if (e.NewElement != null)
                     {
-                        var control = Control;
-                        control.SetPadding(1, 1, 1, 1);
+                        Control.SetPadding(1, 1, 1, 1);
                         // With a transparent BorderColor the transparent GradientDrawable from
                         // above stays as the background, so no border is drawn.
                         if (((CustomEntry)e.NewElement).BorderColor != Xamarin.Forms.Color.Transparent)
@@ -56,7 +55,7 @@ namespace ixnovo.Droid
                             // Stroke draws only the rectangle's outline, leaving the field's
                             // inside unfilled.
                             border.Paint.SetStyle(Paint.Style.Stroke);
-                            control.Background = border;
+                            Control.Background = border;
                         }
                         ((CustomEntry)e.NewElement).PropertyChanging += OnPropertyChanging;
                     }

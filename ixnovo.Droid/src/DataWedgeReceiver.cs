@@ -59,9 +59,6 @@ namespace ixnovo.Droid
                     decodedSource = "scanner";
                 string decodedDataString = intent.GetStringExtra(DATA_STRING_TAG);
 
-                int decodedDataLen = 0;
-                if (decodedDataString != null)
-                    decodedDataLen = decodedDataString.Length;
                 if (decodedSource.Equals("scanner") && decodedDataString != null && decodedDataString.Length > 0)
                 {
                     if (decodedDataString != null && decodedDataString.Length > 0)

@@ -26,7 +26,7 @@ namespace ixnovo.Droid
         {
             try
             {
-                var manager = (Android.Net.Wifi.WifiManager)((Context)Context).GetSystemService(Android.Content.Context.WifiService);
+                var manager = (Android.Net.Wifi.WifiManager)Context.GetSystemService(Android.Content.Context.WifiService);
                 var ip = manager.ConnectionInfo.IpAddress;
                 // The address holds its first byte lowest; returned in dotted form.
                 return $"{ip & 0xff}.{(ip >> 8) & 0xff}.{(ip >> 16) & 0xff}.{(ip >> 24) & 0xff}";
@@ -45,8 +45,7 @@ namespace ixnovo.Droid
                 IPAddress[] ips = Dns.GetHostAddresses(Dns.GetHostName());
                 // Only the first address is used: IPv4 stays as is, IPv4-mapped IPv6 becomes its
                 // IPv4 form, and a null or empty lookup gives null.
-                string ret = ips != null && ips.Length > 0 ? ips[0].MapToIPv4().ToString() : null;
-                return ret;
+                return ips != null && ips.Length > 0 ? ips[0].MapToIPv4().ToString() : null;
             }
             catch (Exception e)
             {
@@ -59,7 +58,7 @@ namespace ixnovo.Droid
         {
             try
             {
-                var manager = (Android.Net.Wifi.WifiManager)((Context)Context).GetSystemService(Android.Content.Context.WifiService);
+                var manager = (Android.Net.Wifi.WifiManager)Context.GetSystemService(Android.Content.Context.WifiService);
                 // Android returns the SSID in double quotes when it decodes as UTF-8, and
                 // "<unknown ssid>" without location access.
                 return manager.ConnectionInfo.SSID;
@@ -75,27 +74,19 @@ namespace ixnovo.Droid
         {
             try
             {
-                var manager = (Android.Net.Wifi.WifiManager)((Context)Context).GetSystemService(Android.Content.Context.WifiService);
-                var SSID = manager.ConnectionInfo.SSID;
-                // From Android 6 apps get the fixed value 02:00:00:00:00:00 instead of the real
-                // MAC.
-                var mac = manager.ConnectionInfo.MacAddress;
-                var bSSID = manager.ConnectionInfo.BSSID;
-                // Signal strength in dBm, a negative number such as -55.
-                var rSSI = manager.ConnectionInfo.Rssi;
-                
+                var manager = (Android.Net.Wifi.WifiManager)Context.GetSystemService(Android.Content.Context.WifiService);
                 // Each ConnectionInfo read fetches a new snapshot, so the fields may come from
                 // slightly different moments.
-                var ret = new VELLENO.OBNELIOLib.Models.DevWifiInfo()
+                return new VELLENO.OBNELIOLib.Models.DevWifiInfo()
                 {
                     SSID = manager.ConnectionInfo.SSID,
+                    // From Android 6 apps get the fixed value 02:00:00:00:00:00 instead of the real
+                    // MAC.
                     Mac = manager.ConnectionInfo.MacAddress,
                     BSSID = manager.ConnectionInfo.BSSID,
+                    // Signal strength in dBm, a negative number such as -55.
                     RSSI = manager.ConnectionInfo.Rssi,                        
                 };
-
-                return ret;
-               
             }
             catch (Exception e)
             {

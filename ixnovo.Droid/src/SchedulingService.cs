@@ -28,8 +28,6 @@ namespace ixnovo.Droid
 			{
 				string text = string.Empty;
 
-                string versionUrl = UpdateServiceConstants.AppServerVersionUrl;
-
                 int respCode = 1;
 
 				string currentBuild = VersionTracking.CurrentBuild;
@@ -40,7 +38,7 @@ namespace ixnovo.Droid
 				{
 					int versione = int.Parse(currentBuild);
                     
-					HttpWebRequest request = (HttpWebRequest)WebRequest.Create(versionUrl);
+					HttpWebRequest request = (HttpWebRequest)WebRequest.Create(UpdateServiceConstants.AppServerVersionUrl);
 					request.AutomaticDecompression = DecompressionMethods.GZip;
 
 					using (HttpWebResponse response = (HttpWebResponse)request.GetResponse()){

@@ -142,7 +142,6 @@ namespace ixnovo.Droid
         public void OnResults(Bundle results)
         {
             IList<string> stringData = results.GetStringArrayList(SpeechRecognizer.ResultsRecognition);
-            float[] scores = results.GetFloatArray(SpeechRecognizer.ConfidenceScores);
 
             // A null result list is ignored, so subscribers are only called with real text.
             if (stringData != null)

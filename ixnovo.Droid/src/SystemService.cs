@@ -10,8 +10,7 @@ namespace ixnovo.Droid
         public string GetIdentifier()
         {
             // ANDROID_ID; from Android 8 it differs per app signing key and user.
-            var id = Settings.Secure.GetString(Application.Context.ContentResolver, Settings.Secure.AndroidId);
-            return id;
+            return Settings.Secure.GetString(Application.Context.ContentResolver, Settings.Secure.AndroidId);
         }
 
 

@@ -31,8 +31,6 @@ namespace Android.OS
         public void PutParcelableArray(string key, IParcelable[] value) => Put(key, value);
         public void PutStringArrayList(string key, IList<string> value) => Put(key, value);
         public IList<string> GetStringArrayList(string key) => Get(key) as IList<string>;
-        public void PutFloatArray(string key, float[] value) => Put(key, value);
-        public float[] GetFloatArray(string key) => Get(key) as float[];
     }
 
     public static class Environment
@@ -239,7 +237,6 @@ namespace Android.Speech
     public class SpeechRecognizer
     {
         public const string ResultsRecognition = "results_recognition";
-        public const string ConfidenceScores = "confidence_scores";
 
         IRecognitionListener listener;
         bool destroyed;
@@ -266,7 +263,6 @@ namespace Android.Speech
                     listener.OnEndOfSpeech();
                     var results = new Bundle();
                     results.PutStringArrayList(ResultsRecognition, new List<string> { heard });
-                    results.PutFloatArray(ConfidenceScores, new[] { 1f });
                     listener.OnResults(results);
                 }
             });

@@ -57,7 +57,6 @@ namespace ixnovo.Droid.Render
             {
                 Paint paint1 = new Paint();
                 Paint paint2 = new Paint();
-                Paint paint3 = new Paint();
 
                 paint1.AntiAlias = true;
                 paint1.SetStyle(Paint.Style.Stroke);
@@ -71,17 +70,10 @@ namespace ixnovo.Droid.Render
                 paint2.StrokeWidth = (float)myTheme.BorderWidth;
                 paint2.Color = myTheme.BackgroundColor.ToAndroid();
 
-                paint3.SetStyle(Paint.Style.Stroke);
-                paint3.StrokeWidth = 4;
-
-                paint3.Color = myTheme.BackgroundColor.ToAndroid();
-
 
                 Rect r = new Rect();
                 // The clip bounds are in canvas pixels and cover the visible area.
                 canvas.GetClipBounds(r);
-                RectF rect = new RectF();
-                rect.Set(r);
                 RectF rect2 = new RectF();
                 rect2.Set(r);
                 // Insets each side by stroke width plus 3 px; e.g. BorderWidth 2 gives 5 px, so a
