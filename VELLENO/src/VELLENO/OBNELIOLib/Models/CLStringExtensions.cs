@@ -27,7 +27,7 @@ namespace VELLENO.OBNELIOLib.Models
             {
                 // Dots become commas before parsing, so "1.5" parses as 1.5 only under a culture
                 // using a comma decimal separator.
-                double.Parse(str.ToString().Replace(".", ",").ToString());
+                double.Parse(str.Replace(".", ","));
                 return true;
             }
             catch (Exception)

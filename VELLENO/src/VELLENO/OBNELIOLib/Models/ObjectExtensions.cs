@@ -25,9 +25,7 @@ namespace VELLENO.OBNELIOLib.Models
                 {
                     if (f.Name == name)
                     {
-                        // Reads the static member value; the passed instance is ignored for static
-                        // fields.
-                        return (T)Convert.ChangeType(f.GetValue(f), typeof(T), null);
+                        return (T)f.GetValue(null);
                     }
                 }
 
