@@ -21,9 +21,9 @@ namespace ixnovo.Droid.Render
 
             // The cast gives null for a Frame that is not a CustomFrame, and the next line then
             // throws; this renderer only works for CustomFrame.
-            var myTheme = Element as ixnovo.Utilities.CustomFrame;
+            var frame = Element as ixnovo.Utilities.CustomFrame;
             // With BorderWidth 0 or less the background from base is kept.
-            if (myTheme.BorderWidth > 0)
+            if (frame.BorderWidth > 0)
             {
                 var density = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
                 var radius = Element.CornerRadius * density;
@@ -32,10 +32,10 @@ namespace ixnovo.Droid.Render
                 if (radius > 0)
                 {
                     // A corner is rounded only when its flag is on; the others stay square.
-                    var BottomLeftRadius = myTheme.BottomLeftRadiusOn ? radius : 0;
-                    var BottomRightRadius = myTheme.BottomRightRadiusOn ? radius : 0;
-                    var TopLeftRadius = myTheme.TopLeftRadiusOn ? radius : 0;
-                    var TopRigthRadius = myTheme.TopRigthRadiusOn ? radius : 0;
+                    var BottomLeftRadius = frame.BottomLeftRadiusOn ? radius : 0;
+                    var BottomRightRadius = frame.BottomRightRadiusOn ? radius : 0;
+                    var TopLeftRadius = frame.TopLeftRadiusOn ? radius : 0;
+                    var TopRigthRadius = frame.TopRigthRadiusOn ? radius : 0;
 
                     //"TLx,TLy, TRx, TRy, BRx, BRy, BLx, BLy"
                     gradientDrawable.SetCornerRadii(new float[] { TopLeftRadius, TopLeftRadius, TopRigthRadius, TopRigthRadius, BottomRightRadius, BottomRightRadius, BottomLeftRadius, BottomLeftRadius });
@@ -51,49 +51,49 @@ namespace ixnovo.Droid.Render
 
         protected override void OnDraw(Canvas canvas)
         {
-            var myTheme = Element as ixnovo.Utilities.CustomFrame;
+            var frame = Element as ixnovo.Utilities.CustomFrame;
             // Same cast as in OnElementChanged; a non-CustomFrame element throws here.
-            if (myTheme.BorderWidth > 0)
+            if (frame.BorderWidth > 0)
             {
-                Paint paint1 = new Paint();
-                Paint paint2 = new Paint();
+                Paint borderPaint = new Paint();
+                Paint backgroundPaint = new Paint();
 
-                paint1.AntiAlias = true;
-                paint1.SetStyle(Paint.Style.Stroke);
+                borderPaint.AntiAlias = true;
+                borderPaint.SetStyle(Paint.Style.Stroke);
                 // BorderWidth is used as raw pixels, not scaled by density.
-                paint1.StrokeWidth = (float)myTheme.BorderWidth;
+                borderPaint.StrokeWidth = (float)frame.BorderWidth;
 
-                paint1.Color = myTheme.BorderColor.ToAndroid();
+                borderPaint.Color = frame.BorderColor.ToAndroid();
 
-                paint2.AntiAlias = true;
-                paint2.SetStyle(Paint.Style.Stroke);
-                paint2.StrokeWidth = (float)myTheme.BorderWidth;
-                paint2.Color = myTheme.BackgroundColor.ToAndroid();
+                backgroundPaint.AntiAlias = true;
+                backgroundPaint.SetStyle(Paint.Style.Stroke);
+                backgroundPaint.StrokeWidth = (float)frame.BorderWidth;
+                backgroundPaint.Color = frame.BackgroundColor.ToAndroid();
 
 
                 Rect r = new Rect();
                 // The clip bounds are in canvas pixels and cover the visible area.
                 canvas.GetClipBounds(r);
-                RectF rect2 = new RectF();
-                rect2.Set(r);
+                RectF borderRect = new RectF();
+                borderRect.Set(r);
                 // Insets each side by stroke width plus 3 px; e.g. BorderWidth 2 gives 5 px, so a
                 // 100 px wide rect becomes 90. The int cast drops fractions, so 2.5 counts as 2.
-                rect2.Top += (int)paint2.StrokeWidth + 3;
-                rect2.Bottom -= (int)paint2.StrokeWidth + 3;
-                rect2.Left += (int)paint2.StrokeWidth + 3;
-                rect2.Right -= (int)paint2.StrokeWidth + 3;
+                borderRect.Top += (int)backgroundPaint.StrokeWidth + 3;
+                borderRect.Bottom -= (int)backgroundPaint.StrokeWidth + 3;
+                borderRect.Left += (int)backgroundPaint.StrokeWidth + 3;
+                borderRect.Right -= (int)backgroundPaint.StrokeWidth + 3;
 
                 var density = global::Android.App.Application.Context.Resources.DisplayMetrics.Density;
                 var radius = Element.CornerRadius * density;
 
-                var BottomLeftRadius = myTheme.BottomLeftRadiusOn ? radius : 0;
-                var BottomRightRadius = myTheme.BottomRightRadiusOn ? radius : 0;
-                var TopLeftRadius = myTheme.TopLeftRadiusOn ? radius : 0;
-                var TopRigthRadius = myTheme.TopRigthRadiusOn ? radius : 0;
+                var BottomLeftRadius = frame.BottomLeftRadiusOn ? radius : 0;
+                var BottomRightRadius = frame.BottomRightRadiusOn ? radius : 0;
+                var TopLeftRadius = frame.TopLeftRadiusOn ? radius : 0;
+                var TopRigthRadius = frame.TopRigthRadiusOn ? radius : 0;
 
                 var path = new Path();
-                path.AddRoundRect(rect2, new float[] { TopLeftRadius, TopLeftRadius, TopRigthRadius, TopRigthRadius, BottomRightRadius, BottomRightRadius, BottomLeftRadius, BottomLeftRadius }, Path.Direction.Cw);
-                canvas.DrawPath(path, paint1);
+                path.AddRoundRect(borderRect, new float[] { TopLeftRadius, TopLeftRadius, TopRigthRadius, TopRigthRadius, BottomRightRadius, BottomRightRadius, BottomLeftRadius, BottomLeftRadius }, Path.Direction.Cw);
+                canvas.DrawPath(path, borderPaint);
             }
             else
             {
