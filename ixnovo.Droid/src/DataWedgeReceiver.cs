@@ -52,7 +52,7 @@ namespace ixnovo.Droid
             {
                 // Both stay empty unless the source is the scanner and the data is non-empty.
                 string scanData = "";
-                string decodedData = "";
+                string labelType = "";
                 string decodedSource = intent.GetStringExtra(SOURCE_TAG);
                 // An intent without a source extra is treated as a scanner read.
                 if (decodedSource == null)
@@ -63,19 +63,19 @@ namespace ixnovo.Droid
                 {
                     if (decodedDataString != null && decodedDataString.Length > 0)
                     {
-                        decodedData = intent.GetStringExtra(LABEL_TYPE_TAG);
+                        labelType = intent.GetStringExtra(LABEL_TYPE_TAG);
 
-                        if (decodedData != null && decodedData.Length > 0)
+                        if (labelType != null && labelType.Length > 0)
                         {
                             // Drops the first 11 characters; a label type shorter than 11 throws
                             // ArgumentOutOfRangeException.
-                            decodedData = decodedData.Substring(11);
+                            labelType = labelType.Substring(11);
                         }
                         else
                         {
                             // A scan without a label type still reaches subscribers, with type
                             // "Unknown".
-                            decodedData = "Unknown";
+                            labelType = "Unknown";
 
                         }
                         // Subscribers receive the data with CRLF appended.
@@ -86,7 +86,7 @@ namespace ixnovo.Droid
 
                 // Raised for every intent with the scan action, even one with no scanner data;
                 // both arguments are then empty strings.
-                scanDataReceived?.Invoke(this, new StatusEventArgs(scanData, decodedData));
+                scanDataReceived?.Invoke(this, new StatusEventArgs(scanData, labelType));
             }
         }
     }

@@ -61,23 +61,23 @@ namespace ixnovo.Droid
 
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
-        private void UpdateChecker()
+        private void RequestAllPermissions()
         {
             RequestPermissions(Permissions, 0);
         }
         public void CheckPermissions () 
         {
-            bool countGranted = true;
+            bool allGranted = true;
             foreach (var permission in Permissions)
             {
                 if(CheckSelfPermission(permission) != Permission.Granted)
                 {
-                    countGranted = false;
+                    allGranted = false;
                 }
             }
             // A single denied permission re-requests the whole list, including ones already
             // granted.
-            if (!countGranted)
+            if (!allGranted)
             {
                 RequestPermissions(Permissions, 0);
             }

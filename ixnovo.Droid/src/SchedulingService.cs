@@ -28,7 +28,7 @@ namespace ixnovo.Droid
 			{
 				string text = string.Empty;
 
-                int respCode = 1;
+                int serverBuild = 1;
 
 				string currentBuild = VersionTracking.CurrentBuild;
 
@@ -52,12 +52,12 @@ namespace ixnovo.Droid
                     // The server body must parse as an integer build number, e.g. "42"; it is
                     // parsed with the current culture, so group separators follow the device
                     // locale.
-                    bool result = Int32.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture.NumberFormat, out respCode);
+                    bool result = Int32.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture.NumberFormat, out serverBuild);
 
 					if (result)
 					{
 						// Strictly greater only, so an equal or older server build never prompts.
-						if (respCode > versione)
+						if (serverBuild > versione)
 						{
 
 							Intent activity = new Intent(this, typeof(ShowNote));

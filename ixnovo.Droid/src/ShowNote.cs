@@ -17,7 +17,7 @@ namespace ixnovo.Droid
 	public class ShowNote : Activity
 	{
 		BroadcastReceiver receiver;
-		long enqueue;
+		long downloadId;
 		DownloadManager dm;
 		private bool isDeleted;
 
@@ -84,9 +84,9 @@ namespace ixnovo.Droid
 
 				// The returned id is kept so LocalReceiver can ignore completion broadcasts for
 				// other downloads.
-				enqueue = dm.Enqueue(request);
+				downloadId = dm.Enqueue(request);
 
-				receiver = new LocalReceiver(ApplicationContext, enqueue, dm, this);
+				receiver = new LocalReceiver(ApplicationContext, downloadId, dm, this);
 
 				// The receiver is registered on this activity, so it only hears the completion
 				// while the activity is alive.
@@ -123,15 +123,15 @@ namespace ixnovo.Droid
 	public class LocalReceiver : BroadcastReceiver
 	{
 		readonly Android.Content.Context ApplicationContext;
-		readonly long enqueue;
+		readonly long downloadId;
 		readonly DownloadManager dm;
 		Activity _parent;
 
-		public LocalReceiver(Android.Content.Context applicationContext, long Enqueue, DownloadManager DM, Activity parent)
+		public LocalReceiver(Android.Content.Context applicationContext, long downloadId, DownloadManager downloadManager, Activity parent)
 		{
 			this.ApplicationContext = applicationContext;
-			enqueue = Enqueue;
-			dm = DM;
+			this.downloadId = downloadId;
+			dm = downloadManager;
 			_parent = parent;
 		}
 
@@ -200,17 +200,16 @@ namespace ixnovo.Droid
 
 		public override void OnReceive(Context context, Intent intent)
 		{
-			var ss = intent.Action;
-			if (DownloadManager.ActionDownloadComplete.Equals(ss))
+			if (DownloadManager.ActionDownloadComplete.Equals(intent.Action))
 			{
 				Toast.MakeText(ApplicationContext, "Download Completato", ToastLength.Short).Show();
 
 				// Defaults to 0 when the extra is missing, which never equals a real download id.
-				var loc = intent.GetLongExtra(DownloadManager.ExtraDownloadId, 0);
+				var completedId = intent.GetLongExtra(DownloadManager.ExtraDownloadId, 0);
 
 				DownloadManager.Query q = new DownloadManager.Query();
 
-				q.SetFilterById(enqueue);
+				q.SetFilterById(downloadId);
 
 				Android.Database.ICursor c = dm.InvokeQuery(q);
 				if (c.MoveToFirst())
@@ -222,7 +221,7 @@ namespace ixnovo.Droid
 						var uriString = c.GetString(c.GetColumnIndex(DownloadManager.ColumnLocalUri));
 						// Column 0 of the query result is taken as the download id and must match
 						// the broadcast's id.
-						if (loc == c.GetInt(0))
+						if (completedId == c.GetInt(0))
 						{
 							if (!isRooted())
 							{
@@ -230,16 +229,16 @@ namespace ixnovo.Droid
 								installIntent.AddFlags(ActivityFlags.GrantReadUriPermission 
 												| ActivityFlags.GrantWriteUriPermission 
 												| ActivityFlags.NewTask);
-								String fileNameURL = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads) + "/" + UpdateServiceConstants.AppApkName;
+								String apkPath = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads) + "/" + UpdateServiceConstants.AppApkName;
 
-								App.WriteToLog(fileNameURL);
-								if (!IsSignedLikeInstalledApp(context, fileNameURL))
+								App.WriteToLog(apkPath);
+								if (!IsSignedLikeInstalledApp(context, apkPath))
 								{
 									Toast.MakeText(ApplicationContext, "Errore durante l'aggiornamento...Riprova più tardi.", ToastLength.Long).Show();
 									c.Close();
 									return;
 								}
-								Java.IO.File file = new Java.IO.File(fileNameURL);
+								Java.IO.File file = new Java.IO.File(apkPath);
 								// A content URI from the FileProvider is needed because file URIs
 								// cannot be shared with the installer; the authority must match
 								// the manifest.
